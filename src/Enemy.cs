@@ -82,7 +82,7 @@ public class Enemy : MonoBehaviour
     [HideInInspector]
     public LevelManager lvl;
     [HideInInspector]
-    public eatbutton eat;
+    public PlayerController eat;
     private Transform target;
 
     public float dist;
