@@ -37,6 +37,7 @@ public class CheckPoint : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 		if(other.gameObject.tag == "Player"){
 			activeCP = true;
+			LevelManager.last_CP = transform;
 			GetComponent<AudioSource>().clip = CheckPointSound;
 			GetComponent<AudioSource>().Play();
 			if(LevelManager.enableGOinCP){

@@ -4,9 +4,7 @@ public class EnemyField : MonoBehaviour {
 	private Enemy enim;
 	void OnTriggerEnter (Collider other) 
 	{
-        // Sets goodAttack on whichever Enemy FindObjectOfType returns, which is not necessarily
-        // this field's parent.
-        Enemy enim = FindObjectOfType(typeof(Enemy)) as Enemy;
+        Enemy enim = transform.parent.GetComponent<Enemy>();
 		if (other.gameObject.tag == "Player") 
 		{
             enim.goodAttack = true;

@@ -151,6 +151,9 @@ public class LevelManager : MonoBehaviour
 
     private void Awake()
     {
+        enableGOinCP = EnableGameObjectInActiveCheckPoint;
+        GOinCPName = GameObjectName;
+        main_menu = MenuScene;
     }
 
     /// <summary>
@@ -246,6 +249,7 @@ public class LevelManager : MonoBehaviour
         this.fish = true;
         this.yatch = true;
         this.boat = true;
+        this.shark = true;
         this.Cam1.enabled = true;
         this.Cam2.enabled = false;
         playercon = FindObjectOfType(typeof(PlayerController)) as PlayerController;
@@ -586,7 +590,7 @@ public class LevelManager : MonoBehaviour
     public void UpdateScr(int scr)
     {
 
-        PlayerPrefs.SetInt("TotalScore", scr++);
+        PlayerPrefs.SetInt("TotalScore", scr);
         this.pausescore = this.pausescore + scr;
         this.congscore = congscore + scr;
         this.failscore = failscore + scr;
@@ -621,8 +625,7 @@ public class LevelManager : MonoBehaviour
     }
     /// <summary>
     /// Stores the score plus a 1000 bonus under "TScore". For example, a score of 250 saves 1250.
-    /// It then shows the win canvas, stops the game clock and replays the AudioSource at full
-    /// volume.
+    /// It then shows the win canvas, stops the game clock and plays the win sound at full volume.
     /// </summary>
     void Play_WIN()
     {
@@ -634,7 +637,7 @@ public class LevelManager : MonoBehaviour
         GetComponent<AudioSource>().Stop();
         if (!GetComponent<AudioSource>().isPlaying)
         {
-
+            GetComponent<AudioSource>().clip = soundwin;
             GetComponent<AudioSource>().volume = 1.0f;
             GetComponent<AudioSource>().Play();
             StartCoroutine("waitSeconds");
@@ -1310,8 +1313,8 @@ public class LevelManager : MonoBehaviour
 
     /// <summary>
     /// Clears the catch flags by physics layer. Update turns them into target counts. Start sets
-    /// every flag to true so nothing counts before the first trigger. Layers 14, 15, 16, 17, 18,
-    /// 19, 21, 22 and 23 are the only ones handled, and any other layer is ignored.
+    /// every flag to true so nothing counts before the first trigger. Layers 14 to 23 are the only
+    /// ones handled, and any other layer is ignored.
     /// </summary>
     void OnTriggerEnter(Collider collision)
     {
@@ -1350,6 +1353,10 @@ public class LevelManager : MonoBehaviour
         if (collision.gameObject.layer == 23)
         {
             boat = false;
+        }
+        if (collision.gameObject.layer == 20)
+        {
+            shark = false;
         }
     }
 
