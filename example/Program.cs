@@ -225,7 +225,7 @@ public static class Program
             Host.Contact(level.gameObject, GameObject.Find("Enemy" + layers[i]), "OnTriggerEnter");
             Host.Frame(Step);
             shown += layers[i] + " " + effects[i] + ": effect " + Active(new GameObject[] { level.WildAnimal[22], level.WildAnimal[23], level.WildAnimal[24], level.WildAnimal[25], level.WildAnimal[26], level.WildAnimal[27] }) + ", Attack3 " + On(level.GetComponent<Animation>().IsPlaying("Attack3")) + ", orbit camera " + On(level.Cam2.enabled);
-            Host.Pass(5f, Step);
+            Host.Pass(5.2f, Step);
             shown += ", score " + before + " → " + level.Screentext.text + " 5 s later; ";
         }
         Say("L13", "touched the enemy on each contact-kill layer", shown + "(effects are WildAnimal 22 to 27 as indices 0 to 5)");
