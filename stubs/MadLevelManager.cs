@@ -12,23 +12,17 @@ namespace MadLevelManager
 
     public static class MadLevelProfile
     {
-        static HashSet<string> completedLevels = new HashSet<string>();
+        static Dictionary<string, bool> completedLevels = new Dictionary<string, bool>();
 
         public static void SetCompleted(string levelName, bool completed)
         {
-            if (completed)
-            {
-                completedLevels.Add(levelName);
-            }
-            else
-            {
-                completedLevels.Remove(levelName);
-            }
+            completedLevels[levelName] = completed;
         }
 
         public static bool IsCompleted(string levelName)
         {
-            return completedLevels.Contains(levelName);
+            bool completed;
+            return completedLevels.TryGetValue(levelName, out completed) && completed;
         }
     }
 }

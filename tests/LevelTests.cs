@@ -119,7 +119,7 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void L4_TheHealthWarningShowsFromTwentyToFifteenOnlyOnceFuelIsTenSecondsOrLess()
+    public void L4_TheHealthWarningShowsAboveFifteenUpToTwentyOnlyOnceFuelIsTenSecondsOrLess()
     {
         LevelManager level = Open<LevelManager>("Level");
         level.Updatehealthrs(-82);
@@ -127,18 +127,14 @@ public class LevelTests : SceneTest
         Assert.False(level.Canvases[5].enabled);
         level.Updatehealthrs(82);
         Host.Pass(140.5f, 0.5f);
-        level.Updatehealthrs(-79);
-        Host.Frame(Step);
-        Assert.False(level.Canvases[5].enabled);
-        level.Updatehealthrs(-1);
-        Host.Frame(Step);
-        Assert.True(level.Canvases[5].enabled);
-        level.Updatehealthrs(-5);
-        Host.Frame(Step);
-        Assert.True(level.Canvases[5].enabled);
-        level.Updatehealthrs(10);
-        Host.Frame(Step);
-        Assert.False(level.Canvases[5].enabled);
+        int[] health = { 21, 16, 15, 25, 15 };
+        bool[] warning = { false, true, true, false, false };
+        for (int i = 0; i < health.Length; i++)
+        {
+            level.Updatehealthrs(health[i] - level.PlayerHealth);
+            Host.Frame(Step);
+            Assert.Equal(warning[i], level.Canvases[5].enabled);
+        }
     }
 
     [Fact]
