@@ -49,11 +49,6 @@ namespace UnityEngine
                 {
                     Component clone = (Component)component.MemberwiseClone();
                     clone.gameObject = copy;
-                    if (clone is MonoBehaviour)
-                    {
-                        ((MonoBehaviour)clone).awoken = false;
-                        ((MonoBehaviour)clone).started = false;
-                    }
                     copy.components.Add(clone);
                 }
             }
@@ -104,7 +99,7 @@ namespace UnityEngine
             get { return active; }
         }
 
-        public bool activeInHierarchy
+        internal bool activeInHierarchy
         {
             get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
