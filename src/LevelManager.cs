@@ -861,8 +861,8 @@ public class LevelManager : MonoBehaviour
             targettext[16].enabled = true;
             targettext[1].text = (targets).ToString();
             // m2var flips on every mission change, and each mission only rebuilds when it finds
-            // the value the previous mission left. Even missions (M2, M4, M7, M9) rebuild on false
-            // and set true; odd ones (M1, M3, M5, M6, M8) rebuild on true and set false.
+            // the value the previous mission left. M2, M4, M6, M7 and M9 rebuild on false and set
+            // true; M1, M3, M5 and M8 rebuild on true and set false.
             // Reordering missions or resetting m2var elsewhere breaks this alternation, and a
             // mission would then either skip its setup or run it again.
             if (!m2var)
@@ -1116,7 +1116,7 @@ public class LevelManager : MonoBehaviour
             Images[4].SetActive(false);
 
 			
-			if (m2var)
+			if (!m2var)
             {
 
                 WildAnimal[2].SetActive(true);
@@ -1139,7 +1139,7 @@ public class LevelManager : MonoBehaviour
                 targets2 = 0;
                 questSystem.SetActive(true);
                 cfpp.SetActive(true);
-                m2var = false;
+                m2var = true;
             }
 
             if (!shark)

@@ -70,11 +70,18 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void L2_M6IsWonOnlyOnceASharkOnLayer20IsCaught()
+    public void L2_WinningM5SavesM6WhichIsWonOnlyOnceASharkOnLayer20IsCaught()
     {
-        PlayerPrefs.SetString("Missionrs", "M6");
+        PlayerPrefs.SetString("Missionrs", "M5");
         LevelManager level = Open<LevelManager>("Level");
-        Host.Pass(1f, Step);
+        foreach (string target in new[] { "Target15", "Target23", "Target22" })
+        {
+            Touch(level.gameObject, target);
+        }
+        Assert.True(level.Canvases[1].enabled);
+        Assert.Equal("M6", PlayerPrefs.GetString("Missionrs"));
+
+        level = Open<LevelManager>("Level");
         Touch(level.gameObject, "Target14");
         Assert.False(level.Canvases[1].enabled);
         Touch(level.gameObject, "Target20");
