@@ -50,7 +50,7 @@ public class Enemy : MonoBehaviour
     public Vector3 PointToGo;
     /// <summary>
     /// Gates the death scenes: the camera switch and delayed reward run only while this is false,
-    /// and each reward callback sets it true.
+    /// and each scene sets it true as it starts.
     /// </summary>
     public bool isbusy = false;
     public int ScoreForKilling=0;
@@ -151,6 +151,7 @@ public class Enemy : MonoBehaviour
         Objectwithanim.SetActive(false);//отключает 3d объект-носитель анимаций, чтобы убрать оставшиеся ечанимации и для отключения всей иерархии в конце Ultimate carnage
         if (isbusy == false)
         {
+            isbusy = true;
             eat.GetComponent<Animation>().Play("Attack3");
             lvl.Cam1.enabled = false;
             lvl.Cam2.enabled = true;
@@ -183,8 +184,6 @@ public class Enemy : MonoBehaviour
         lvl.Updatehealths(20f);
         lvl.Updatehealthrs(5);
         lvl.UpdateScr(25);
-        // Set after the reward, so a second kill that starts before this runs also schedules its
-        // own reward.
         isbusy = true;
     }
     /// <summary>
@@ -200,6 +199,7 @@ public class Enemy : MonoBehaviour
         Destroy(bParticle, 2);
         if (isbusy == false)
         {
+            isbusy = true;
             // This effect object stays active until EnemyDead1Invoke turns it off five seconds
             // later.
             lvl.WildAnimal[26].gameObject.SetActive(true);
@@ -241,6 +241,7 @@ public class Enemy : MonoBehaviour
         Destroy(bParticle, 2);
         if (isbusy == false)
         {
+            isbusy = true;
             lvl.WildAnimal[25].gameObject.SetActive(true);
             lvl.Cam1.enabled = false;
             lvl.Cam2.enabled = true;
@@ -283,6 +284,7 @@ public class Enemy : MonoBehaviour
         Destroy(bParticle, 2);
         if (isbusy == false)
         {
+            isbusy = true;
             lvl.WildAnimal[24].gameObject.SetActive(true);
             lvl.Cam1.enabled = false;
             lvl.Cam2.enabled = true;
@@ -324,6 +326,7 @@ public class Enemy : MonoBehaviour
         Destroy(bParticle, 2);
         if (isbusy == false)
         {
+            isbusy = true;
             lvl.WildAnimal[23].gameObject.SetActive(true);
             lvl.Cam1.enabled = false;
             lvl.Cam2.enabled = true;
@@ -366,6 +369,7 @@ public class Enemy : MonoBehaviour
         Destroy(bParticle, 2);
         if (isbusy == false)
         {
+            isbusy = true;
             lvl.WildAnimal[22].gameObject.SetActive(true);
             lvl.Cam1.enabled = false;
             lvl.Cam2.enabled = true;
@@ -406,6 +410,7 @@ public class Enemy : MonoBehaviour
         Destroy(bParticle, 2);
         if (isbusy == false)
         {
+            isbusy = true;
             lvl.WildAnimal[27].gameObject.SetActive(true);
             lvl.Cam1.enabled = false;
             lvl.Cam2.enabled = true;
@@ -518,7 +523,7 @@ public class Enemy : MonoBehaviour
         }
 
         // On entering aggression, start the looping attack clip and the self-repeating Attack
-        // coroutine only once.
+        // coroutine only once, in place of any chain left waiting from earlier aggression.
         if (activeEn && !onceActive && !dead)
         {
             onceNotActive = false;
@@ -526,6 +531,7 @@ public class Enemy : MonoBehaviour
             GetComponent<Animation>().clip = attackAnimation;
             GetComponent<Animation>().wrapMode = WrapMode.Loop;
             GetComponent<Animation>().Play();
+            StopCoroutine("Attack");
             StartCoroutine("Attack");
             Play_Screeming();
         }
@@ -534,17 +540,20 @@ public class Enemy : MonoBehaviour
         {
             transform.LookAt(GameObject.FindGameObjectWithTag("Player").transform);
             Transform referenceObj = GameObject.FindGameObjectWithTag("Player").transform;
-            // Each axis uses an absolute difference, so the step is always toward +x and +z in
-            // local space after LookAt, and its size grows with distance.
-            Vector3 v3 = new Vector3(Mathf.Abs(referenceObj.position.x - transform.position.x), 0.0f, Mathf.Abs(referenceObj.position.z - transform.position.z));
+            // The step is the world offset to the player on x and z, so its size grows with
+            // distance.
+            Vector3 v3 = new Vector3(referenceObj.position.x - transform.position.x, 0.0f, referenceObj.position.z - transform.position.z);
             dist = Vector3.Distance(target.position, this.transform.position);
             // The enemy only approaches from 10 units or more, so it stops at about that range.
             if (dist >= 10)
             {
 
-                transform.Translate(v3 * Time.deltaTime);
+                transform.position += v3 * Time.deltaTime;
             }
-            Play_Screeming();
+            if (!GetComponent<AudioSource>().isPlaying)
+            {
+                Play_Screeming();
+            }
         }
 
         // Arrival within 1 unit on every axis flips direction and restarts the patrol timer.
@@ -566,8 +575,8 @@ public class Enemy : MonoBehaviour
             if (!toPoint)
             {
 
-                // The fraction grows with time since the last turn: at speed 1 on a 10-unit route
-                // it reaches 1 after 10 seconds. Lerp clamps it, so the enemy waits at the end
+                // The fraction grows with patrol time since the last turn: at speed 1 on a 10-unit
+                // route it reaches 1 after 10 seconds. Lerp clamps it, so the enemy waits at the end
                 // until CheckPoints flips the direction.
                 float distCovered = (Time.time - startTime) * MovementSpeed;
                 // If PointToGo equals the start point, the distance is zero and this divides by
@@ -588,6 +597,7 @@ public class Enemy : MonoBehaviour
         else
         {
             move = false;
+            startTime += Time.deltaTime;
         }
 	}
 
@@ -707,12 +717,13 @@ public class Enemy : MonoBehaviour
             LevelManager.playerH -= Damage;
             LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
             GameObject bParticle = (GameObject)Instantiate(lvl.blodParticles, lvl.target.transform.position, lvl.target.transform.rotation);
+            Destroy(bParticle, 2);
             lvl.Updatehealth(Damage);
         }
         yield return new WaitForSeconds(TimeBetweenAttacks);
         if (activeEn && !dead)
         {
-            StartCoroutine(Attack());
+            StartCoroutine("Attack");
         }
     }
 
@@ -724,7 +735,7 @@ public class Enemy : MonoBehaviour
 
         Health -= PlayerController.damage1;
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
-        Instantiate(lvl.BloodParticle, target2.transform.position, target2.transform.rotation);
+        Destroy(Instantiate(lvl.BloodParticle, target2.transform.position, target2.transform.rotation), 2);
 
         yield return new WaitForSeconds(TimeBetweenTakingDamage);
 
@@ -737,7 +748,7 @@ public class Enemy : MonoBehaviour
         takingDamage = true;
 
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
-        Instantiate(lvl.BloodParticle, target2.transform.position, target2.transform.rotation);
+        Destroy(Instantiate(lvl.BloodParticle, target2.transform.position, target2.transform.rotation), 2);
 
 
         Health -= PlayerController.damage2;
@@ -754,7 +765,7 @@ public class Enemy : MonoBehaviour
 
         Health -= PlayerController.damage3;
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
-        Instantiate(lvl.BloodParticle, target2.transform.position, target2.transform.rotation);
+        Destroy(Instantiate(lvl.BloodParticle, target2.transform.position, target2.transform.rotation), 2);
 
         yield return new WaitForSeconds(TimeBetweenTakingDamage);
 

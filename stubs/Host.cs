@@ -42,6 +42,7 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public IEnumerator body;
+            public string name;
             public float until;
             public int after;
         }
@@ -210,13 +211,18 @@ namespace UnityEngine
             b.SendMessage(message, a.GetComponent<Collider>());
         }
 
-        internal static void Run(MonoBehaviour owner, IEnumerator body)
+        internal static void Run(MonoBehaviour owner, IEnumerator body, string name = null)
         {
-            Routine routine = new Routine { owner = owner, body = body };
+            Routine routine = new Routine { owner = owner, body = body, name = name };
             if (Step(routine))
             {
                 routines.Add(routine);
             }
+        }
+
+        internal static void Stop(MonoBehaviour owner, string name)
+        {
+            routines.RemoveAll(routine => routine.owner == owner && routine.name == name);
         }
 
         static bool Step(Routine routine)

@@ -193,7 +193,15 @@ namespace UnityEngine
 
         public void StartCoroutine(string methodName)
         {
-            Host.Run(this, (IEnumerator)Host.Call(this, methodName, null));
+            Host.Run(this, (IEnumerator)Host.Call(this, methodName, null), methodName);
+        }
+
+        /// <summary>
+        /// Stops the coroutines of this behaviour that StartCoroutine(methodName) started.
+        /// </summary>
+        public void StopCoroutine(string methodName)
+        {
+            Host.Stop(this, methodName);
         }
 
         public void Invoke(string methodName, float time)

@@ -223,12 +223,24 @@ public class LevelTests : SceneTest
         Host.Pass(2f, Step);
         Assert.InRange(patrol.position.x, 21f, 23f);
         Assert.Equal(new Vector3(0f, 0f, 30f), GameObject.Find("AggressiveEnemy").transform.position);
+
+        patrol.GetComponent<Enemy>().Agressive = true;
+        float x = patrol.position.x;
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
+        player.transform.position = patrol.position + new Vector3(0f, 0f, 5f);
+        GameObject field = patrol.Find("EnemyField").gameObject;
+        Host.Contact(player, field, "OnTriggerEnter");
+        Host.Pass(6f, Step);
+        Host.Contact(player, field, "OnTriggerExit");
+        Host.Frame(Step);
+        Assert.InRange(patrol.position.x, x, x + 0.2f);
     }
 
     [Fact]
     public void L10_EnteringTheFieldMakesTheEnemyAttackCloseInAndHurtThePlayerUntilTheFieldIsLeft()
     {
         LevelManager level = Open<LevelManager>("Level");
+        level.transform.position = new Vector3(30f, 0f, 30f);
         Enemy enemy = GameObject.Find("AggressiveEnemy").GetComponent<Enemy>();
         GameObject field = enemy.transform.Find("EnemyField").gameObject;
         Host.Contact(level.gameObject, field, "OnTriggerEnter");
@@ -239,10 +251,21 @@ public class LevelTests : SceneTest
         Host.Pass(1.1f, Step);
         Assert.Equal(80, level.PlayerHealth);
         Assert.InRange(Vector3.Distance(enemy.transform.position, level.transform.position), 9f, 10f);
+        Assert.Equal(30f, enemy.transform.position.z, 3);
+        Assert.True(enemy.GetComponent<AudioSource>().isPlaying);
+        Assert.Single(enemy.GetComponent<AudioSource>().played);
         Host.Contact(level.gameObject, field, "OnTriggerExit");
         Host.Pass(2f, Step);
         Assert.True(enemy.GetComponent<Animation>().IsPlaying("idle"));
         Assert.Equal(80, level.PlayerHealth);
+
+        Host.Contact(level.gameObject, field, "OnTriggerEnter");
+        Host.Frame(Step);
+        Host.Contact(level.gameObject, field, "OnTriggerExit");
+        Host.Frame(Step);
+        Host.Contact(level.gameObject, field, "OnTriggerEnter");
+        Host.Pass(1f, Step);
+        Assert.Equal(60, level.PlayerHealth);
     }
 
     [Fact]
