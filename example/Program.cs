@@ -98,15 +98,16 @@ public static class Program
         }
         AudioSource audio = player.GetComponent<AudioSource>();
         shown = "M1 fish text before each catch" + shown + ", third catch: win canvas " + On(level.Canvases[1].enabled) + ", time scale " + Time.timeScale + ", playing " + Playing(audio) + ", TScore " + PlayerPrefs.GetInt("TScore") + ", next mission " + PlayerPrefs.GetString("Missionrs");
-        level = Open<LevelManager>("Level");
-        shown += "; opened again: mission " + level.curMissions + ", image " + Active(level.Images);
+        Host.Pass(0.6f, Step);
+        level = Find<LevelManager>();
+        shown += "; reloaded 0.5 s later: mission " + level.curMissions + ", image " + Active(level.Images);
         PlayerPrefs.SetString("Missionrs", "M6");
         level = Open<LevelManager>("Level");
         Host.Pass(1f, Step);
         shown += "; saved M6: won before a shark " + level.Canvases[1].enabled;
         Host.Contact(level.gameObject, GameObject.Find("Target20"), "OnTriggerEnter");
         Host.Frame(Step);
-        Say("L2", "caught three fish in M1, opened the level again, then caught a shark in M6", shown + ", after it " + level.Canvases[1].enabled + ", next mission " + PlayerPrefs.GetString("Missionrs"));
+        Say("L2", "caught three fish in M1, waited for the level to reload, then caught a shark in M6", shown + ", after it " + level.Canvases[1].enabled + ", next mission " + PlayerPrefs.GetString("Missionrs"));
 
         level = Open<LevelManager>("Level");
         shown = "fuel bar " + level.fuel.size.ToString("f2");

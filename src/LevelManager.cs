@@ -267,13 +267,14 @@ public class LevelManager : MonoBehaviour
         playerH = this.PlayerStartHealth;
         playerMH = this.PlayerMaxHealth;
         lives = StartAmountOfLives;
-        // prevScore is loaded after scorePoints has copied it, so scorePoints keeps the value set
-        // in the inspector until UpdateScr runs.
+        // scorePoints copies the saved total once it is loaded, so the missions below write it
+        // back unchanged.
         prevScore = PlayerPrefs.GetInt("TotalScore");
+        scorePoints = prevScore;
         print("mScore :" + prevScore);
         // These loop bounds are fixed: WildAnimal needs at least 28 entries, Canvases 8,
         // targettext 23, Images 8 and gameplayobj 19, or Start throws before any mission is set
-        // up. house2 and the M9 image need Canvases[8] and Images[9] as well.
+        // up. house2 and the M9 image need Canvases[8] and Images[8] as well.
         for (s1 = 0; s1 < 28; s1++)
         {
 
@@ -590,7 +591,7 @@ public class LevelManager : MonoBehaviour
     public void UpdateScr(int scr)
     {
 
-        PlayerPrefs.SetInt("TotalScore", scr);
+        PlayerPrefs.SetInt("TotalScore", this.prevScore + scr);
         this.pausescore = this.pausescore + scr;
         this.congscore = congscore + scr;
         this.failscore = failscore + scr;
@@ -643,12 +644,13 @@ public class LevelManager : MonoBehaviour
             StartCoroutine("waitSeconds");
 
         }
-        // The current scene is reloaded after the delay, and Start then picks up the next mission
-        // from PlayerPrefs.
-        Invoke("Play_WINInvoke", 0.5f);
+        // The current scene is reloaded after the delay, in real time since time is stopped, and
+        // Start then picks up the next mission from PlayerPrefs.
+        StartCoroutine(Play_WINInvoke());
     }
-    void Play_WINInvoke()
+    IEnumerator Play_WINInvoke()
     {
+        yield return new WaitForSecondsRealtime(0.5f);
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
     /// <summary>
@@ -1284,7 +1286,8 @@ public class LevelManager : MonoBehaviour
         if(curMissions == "M9")
         {
             // M9 only sets up its animals and intro here, and no target check follows.
-            Images[9].SetActive(false);
+            Images[8].SetActive(true);
+            Images[7].SetActive(false);
 
             if (!m2var)
             {

@@ -23,6 +23,7 @@ namespace UnityEngine
 
         internal static List<GameObject> objects = new List<GameObject>();
         internal static int frame;
+        internal static float realtime;
         internal static string load;
         internal static Dictionary<string, int> pressed = new Dictionary<string, int>();
         internal static Dictionary<string, int> released = new Dictionary<string, int>();
@@ -44,6 +45,7 @@ namespace UnityEngine
             public IEnumerator body;
             public string name;
             public float until;
+            public float realUntil;
             public int after;
         }
 
@@ -54,6 +56,7 @@ namespace UnityEngine
         public static void Frame(float seconds)
         {
             frame++;
+            realtime += seconds;
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             List<MonoBehaviour> all = Behaviours();
@@ -80,7 +83,7 @@ namespace UnityEngine
                 {
                     routines.Remove(routine);
                 }
-                else if (routine.after < frame && Time.time >= routine.until && !Step(routine))
+                else if (routine.after < frame && Time.time >= routine.until && realtime >= routine.realUntil && !Step(routine))
                 {
                     routines.Remove(routine);
                 }
@@ -157,6 +160,7 @@ namespace UnityEngine
             Time.deltaTime = 0f;
             Time.timeScale = 1f;
             frame = 0;
+            realtime = 0f;
             load = null;
             pressed.Clear();
             released.Clear();
@@ -233,6 +237,8 @@ namespace UnityEngine
             }
             WaitForSeconds wait = routine.body.Current as WaitForSeconds;
             routine.until = wait == null ? 0f : Time.time + wait.seconds;
+            WaitForSecondsRealtime real = routine.body.Current as WaitForSecondsRealtime;
+            routine.realUntil = real == null ? 0f : realtime + real.seconds;
             routine.after = frame;
             return true;
         }

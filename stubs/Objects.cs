@@ -280,6 +280,19 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Waits unscaled time, so it ends while Time.timeScale is 0.
+    /// </summary>
+    public class WaitForSecondsRealtime
+    {
+        internal float seconds;
+
+        public WaitForSecondsRealtime(float time)
+        {
+            seconds = time;
+        }
+    }
+
     public class HideInInspector : Attribute
     {
     }

@@ -49,7 +49,9 @@ public class LevelTests : SceneTest
         Assert.Equal(1250, PlayerPrefs.GetInt("TScore"));
         Assert.Equal("M2", PlayerPrefs.GetString("Missionrs"));
 
-        level = Open<LevelManager>("Level");
+        Host.Pass(0.7f, Step);
+        Assert.False(level);
+        level = (LevelManager)Object.FindObjectOfType(typeof(LevelManager));
         Assert.Equal("M2", level.curMissions);
         Assert.Equal(new[] { 1 }, Active(level.Images));
     }
@@ -149,7 +151,9 @@ public class LevelTests : SceneTest
     {
         PlayerPrefs.SetInt("TotalScore", 100);
         LevelManager level = Open<LevelManager>("Level");
+        Assert.Equal(100, PlayerPrefs.GetInt("TotalScore"));
         level.UpdateScr(25);
+        Assert.Equal(125, PlayerPrefs.GetInt("TotalScore"));
         Host.Frame(Step);
         foreach (UnityEngine.UI.Text total in new[] { level.Screentext, level.pauseTotalscoretext, level.CongTotalscore, level.Failtotalscore })
         {
