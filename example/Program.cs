@@ -269,8 +269,9 @@ public static class Program
         Host.Pass(103.5f, 0.5f);
         shown += "; none cleared: lose screen " + On(lost.Canvases[1].enabled) + ", completed " + MadLevelProfile.IsCompleted("Mission M2");
         Missions tenth = OpenMission("M10");
+        tenth.UpdateTarget(3);
         Host.Pass(204.5f, 0.5f);
-        Say("N2", "let the timer run out", shown + "; M10: completion screen " + On(tenth.Canvases[2].enabled) + ", completed " + MadLevelProfile.IsCompleted("Mission M10"));
+        Say("N2", "let the timer run out", shown + "; M10, 3 cleared: completion screen " + On(tenth.Canvases[2].enabled) + ", completed " + MadLevelProfile.IsCompleted("Mission M10"));
 
         Missions mission1 = OpenMission("M1");
         shown = "";

@@ -47,6 +47,7 @@ public class Missions : MonoBehaviour
 	public int l;
 	public int levelDecsion;
 	private bool completed = false;
+	private bool levelDecided = false;
 	public Transform rhino;
 	int lvl1;
 	int lvl2;
@@ -91,6 +92,7 @@ public class Missions : MonoBehaviour
 		cam2.enabled = false;
 		value = 1;
 		prevScore = PlayerPrefs.GetInt ("TotalScore");
+		scorePoints = prevScore;
 		totalTime = timeRemaining;
 		totalpower = power;
 		totaltargets = targets;
@@ -301,8 +303,7 @@ public class Missions : MonoBehaviour
 
 	void MarkLevelCompleted ()
 	{
-		// Writes scorePoints, which only UpdateScr sets. If no score was added this run, 0 is
-		// stored as TotalScore.
+		// Writes scorePoints: the saved total from Start plus what UpdateScr added this run.
 		MadLevelManager.MadLevelProfile.SetCompleted (MadLevelManager.MadLevel.currentLevelName,true);
 		
 		PlayerPrefs.SetInt ("TotalScore", scorePoints);
@@ -312,12 +313,12 @@ public class Missions : MonoBehaviour
 	IEnumerator joystick ()
 	{
 
-		// Runs on odd target counts. It clears isBusy at the start and sets it at the end, so
-		// after the 4-second cutscene the flag matches the next even count. The check for that
-		// count needs isBusy set and starts joystickr.
+		// Runs on odd target counts. It sets isBusy at once, so the odd count's check does not
+		// start it again, and the flag then matches the next even count. The check for that count
+		// needs isBusy set and starts joystickr.
 		cam.enabled = false;
 		cam2.enabled = true;
-		isBusy = false;
+		isBusy = true;
 		joysticks.SetActive (false);
 
 		german.GetComponent<Animation> ().Play ("Jump Low");
@@ -371,9 +372,9 @@ public class Missions : MonoBehaviour
 	}
 	IEnumerator joystickr ()
 	{
-		// Mirror of joystick for even counts. It ends with isBusy cleared, so the next odd count
-		// can start joystick again.
-		isBusy = true;
+		// Mirror of joystick for even counts. It clears isBusy at once, so the next odd count can
+		// start joystick again.
+		isBusy = false;
 
 
 		cam.enabled = false;
@@ -440,13 +441,15 @@ public class Missions : MonoBehaviour
 
 	IEnumerator health ()
 	{
-		// Raises both lvl4 and lvl14 together. After one low-health warning ends, neither band
-		// shows canvas 9 again.
+		// Raises lvl4, and lvl14 only once power is below 20, so each warning band shows canvas 9
+		// once.
 		yield return new WaitForSeconds (2.5f);
 
 		Canvases [9].enabled = false;
 		lvl4 = lvl4 + 1;
-		lvl14 = lvl14 + 1;
+		if (power < 20) {
+			lvl14 = lvl14 + 1;
+		}
 		
 	}
 
@@ -515,7 +518,9 @@ public class Missions : MonoBehaviour
 				
 			setpower [0].SetActive (false);
 
-			setpower [2].SetActive (false);
+			for (int k = 1; k < 3; k++) {
+				setpower [k].SetActive (false);
+			}
 
 			setpower [3].SetActive (true);
 
@@ -523,7 +528,9 @@ public class Missions : MonoBehaviour
 		}
 		if (power <= 60 && power > 50) {
 				
-			setpower [3].SetActive (false);
+			for (int k = 1; k < 4; k++) {
+				setpower [k].SetActive (false);
+			}
 				
 			setpower [4].SetActive (true);
 				
@@ -533,7 +540,9 @@ public class Missions : MonoBehaviour
 		if (power <= 50 && power > 40) {
 				
 
-			setpower [4].SetActive (false);
+			for (int k = 1; k < 5; k++) {
+				setpower [k].SetActive (false);
+			}
 				
 			setpower [5].SetActive (true);
 				
@@ -545,7 +554,9 @@ public class Missions : MonoBehaviour
 		if (power <= 40 && power > 30 && lvl4 == 0 ) {
 			Canvases [9].enabled = true;
 			StartCoroutine (health ());
-			setpower [5].SetActive (false);
+			for (int k = 1; k < 6; k++) {
+				setpower [k].SetActive (false);
+			}
 				
 			setpower [6].SetActive (true);
 				
@@ -555,7 +566,9 @@ public class Missions : MonoBehaviour
 		if (power <= 30 && power >= 20 ) {
 				
 
-			setpower [6].SetActive (false);
+			for (int k = 1; k < 7; k++) {
+				setpower [k].SetActive (false);
+			}
 				
 			setpower [7].SetActive (true);
 				
@@ -565,7 +578,9 @@ public class Missions : MonoBehaviour
 		if (power < 20 && power > 1 && lvl14 == 0 ) {
 			Canvases [9].enabled = true;
 			StartCoroutine (health ());
-			setpower [7].SetActive (false);
+			for (int k = 1; k < 8; k++) {
+				setpower [k].SetActive (false);
+			}
 				
 			setpower [8].SetActive (true);
 				
@@ -575,7 +590,9 @@ public class Missions : MonoBehaviour
 		// At 1 or below the player has lost: this sets levelDecsion 0 and the last icon.
 		if (power <= 1) {
 			levelDecsion = 0;
-			setpower [8].SetActive (false);
+			for (int k = 1; k < 9; k++) {
+				setpower [k].SetActive (false);
+			}
 				
 			setpower [9].SetActive (true);
 
@@ -665,10 +682,10 @@ public class Missions : MonoBehaviour
 		
 		FPSPlayer player = FindObjectOfType (typeof(FPSPlayer)) as FPSPlayer;
 
-		if (power < 1) {
+		if (power <= 1) {
 			levelDecsion = 0;
 			// lvl2 makes sure the death ragdoll is spawned only once, even though power stays
-			// below 1 on later frames.
+			// at 1 or below on later frames.
 			if (lvl2 == 0) {
 			
 				
@@ -685,20 +702,24 @@ public class Missions : MonoBehaviour
 			
 			
 		}
-		if (levelDecsion == 1) {
+		// levelDecided makes sure the first decision starts its screen and saves only once.
+		if (levelDecsion == 1 && !levelDecided) {
+			levelDecided = true;
 			Canvases [0].GetComponent<Canvas> ();
 			StartCoroutine (WaitThreeSeconds ());
 			MarkLevelCompleted ();
 
 		}
-		if (levelDecsion == 3) {
+		if (levelDecsion == 3 && !levelDecided) {
+			levelDecided = true;
 			Canvases [2].GetComponent<Canvas> ();
 			StartCoroutine (Cong1Seconds ());			
 			MarkLevelCompleted ();
 
 			
 		}
-		if (levelDecsion == 4) {
+		if (levelDecsion == 4 && !levelDecided) {
+			levelDecided = true;
 			Canvases [0].GetComponent<Canvas> ();
 			StartCoroutine (Cong2Seconds ());
 			MarkLevelCompleted ();
@@ -707,7 +728,8 @@ public class Missions : MonoBehaviour
 			
 		}
 		
-		if (levelDecsion == 0) {
+		if (levelDecsion == 0 && !levelDecided) {
+					levelDecided = true;
 					Canvases [1].GetComponent<Canvas> ();
 					StartCoroutine (WaitTwoSeconds ());	
 				
@@ -727,7 +749,9 @@ public class Missions : MonoBehaviour
 				}
 		
 		timeConsumed = totalTime - timeRemaining;
-		if (timeRemaining<3f) {
+		// lvl1 is raised here and lowered by WaitOneSecond, so one warning runs at a time.
+		if (timeRemaining<3f && lvl1 == 0) {
+			lvl1 = lvl1 + 1;
 			Canvases [8].GetComponent<Canvas> ();	
 			StartCoroutine (WaitOneSecond ());
 				
@@ -749,7 +773,7 @@ public class Missions : MonoBehaviour
 			}
 		// M10 uses its own completion screen (3) in place of the normal win screen (1) at time
 		// out.
-		if (MadLevel.arguments == "M10" && timeRemaining <= 0) {
+		if (MadLevel.arguments == "M10" && timeRemaining <= 0 && levelDecsion == 1 && !levelDecided) {
 			levelDecsion = 3;
 			MarkLevelCompleted ();
 		}
@@ -865,8 +889,8 @@ public class Missions : MonoBehaviour
 		if (targets == 0 && isBusy) {
 			StartCoroutine (joystickr ());			
 		}
-// timebomb counts down from 10 seconds, and at 1 or below this hides canvas 8.
-if (timebomb <= 1) {
+// timebomb counts down from 10 seconds, and in its last second this hides canvas 8.
+if (timebomb <= 1 && timebomb > 0) {
 			Canvases [8].enabled = false;
 				}
 	}

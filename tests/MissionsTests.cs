@@ -35,7 +35,7 @@ public class MissionsTests : SceneTest
     }
 
     [Fact]
-    public void N2_TimeOutWithTwentyTwoTargetsLeftLosesAndM10EndsOnItsCompletionScreen()
+    public void N2_TimeOutWithTwentyTwoTargetsLeftLosesAndM10EndsOnItsCompletionScreenOnlyWhenWon()
     {
         Missions mission = Mission("M2");
         mission.UpdateTarget(2);
@@ -47,9 +47,19 @@ public class MissionsTests : SceneTest
         Host.Reset();
         mission = Mission("M10");
         Host.Pass(204.5f, 0.5f);
+        Assert.True(mission.Canvases[1].enabled);
+        Assert.False(mission.Canvases[2].enabled);
+        Assert.False(MadLevelProfile.IsCompleted("Test M10"));
+
+        Host.Reset();
+        PlayerPrefs.SetInt("TotalScore", 70);
+        mission = Mission("M10");
+        mission.UpdateTarget(3);
+        Host.Pass(204.5f, 0.5f);
         Assert.True(mission.Canvases[2].enabled);
         Assert.False(mission.Canvases[0].enabled);
         Assert.True(MadLevelProfile.IsCompleted("Test M10"));
+        Assert.Equal(70, PlayerPrefs.GetInt("TotalScore"));
     }
 
     [Fact]
@@ -66,7 +76,7 @@ public class MissionsTests : SceneTest
             Assert.True(mission.german.GetComponent<Animation>().IsPlaying("Jump Low"));
             Assert.Equal(shown[i], Active(mission.targettext));
             Assert.Equal(i == 2, mission.Canvases[7].enabled);
-            Host.Pass(8.5f, Step);
+            Host.Pass(4.1f, Step);
             Assert.True(mission.cam.enabled);
             Assert.True(mission.joysticks.activeSelf);
         }
@@ -76,13 +86,14 @@ public class MissionsTests : SceneTest
     public void N4_PowerShowsItsBandsIconAndWarningsAndAtZeroTheLevelIsLostWithARagdoll()
     {
         Missions mission = Mission("M1");
-        int[] taken = { 15, 30, 21, 35 };
-        int[] icon = { 1, 4, 6, 9 };
-        for (int i = 0; i < 4; i++)
+        int[] taken = { 15, 30, 21, 20, 15 };
+        int[] icon = { 1, 4, 6, 8, 9 };
+        for (int i = 0; i < 5; i++)
         {
+            Host.Pass(3f, Step);
             mission.UpdatePower(taken[i]);
-            Assert.True(mission.setpower[icon[i]].activeSelf);
-            Assert.Equal(i >= 2, mission.Canvases[9].enabled);
+            Assert.Equal(new[] { icon[i] }, Active(mission.setpower));
+            Assert.Equal(i == 2 || i == 3, mission.Canvases[9].enabled);
         }
         Assert.Equal(0, mission.levelDecsion);
         Host.Frame(Step);
