@@ -198,8 +198,9 @@ public class mainmenu : MonoBehaviour
     void Update()
     {
 
-        // While Escape is held, the rate window stays shown and the menu buttons stay hidden.
-        if (Input.GetKey(KeyCode.Escape))
+        // While Escape is held, the rate window stays shown and the menu buttons stay hidden; its
+        // release opens the exit dialog.
+        if (Input.GetKey(KeyCode.Escape) || Input.GetKeyUp(KeyCode.Escape))
         {
             if (Input.GetKeyUp(KeyCode.Escape))
             {
