@@ -76,8 +76,7 @@ public class Enemy : MonoBehaviour
     private float startTime;
 
     /// <summary>
-    /// Filled only by the Inspector; Start and the other methods use their own local lookups
-    /// instead.
+    /// Filled only by the Inspector; the methods use their own local lookups instead.
     /// </summary>
     [HideInInspector]
     public LevelManager lvl;
@@ -90,9 +89,6 @@ public class Enemy : MonoBehaviour
     void Start()
     {
         target = GameObject.FindGameObjectWithTag("Player").transform;
-        // These locals shadow the lvl and eat fields, so the fields are not assigned here.
-        LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
-        PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
         // The spawn position is the fixed start of the patrol route.
         startPoint = transform.position;
         startTime = Time.time;
@@ -156,7 +152,7 @@ public class Enemy : MonoBehaviour
             lvl.Cam1.enabled = false;
             lvl.Cam2.enabled = true;
             lvl.fish = false;
-            GameObject bParticle = (GameObject)Instantiate(lvl.blodParticles, lvl.target.transform.position, lvl.target.transform.rotation);
+            GameObject bParticle = Instantiate(lvl.blodParticles, lvl.target.transform.position, lvl.target.transform.rotation);
             Destroy(bParticle, 2);
             
             // Invoke still fires after EnemyPlayer is deactivated below, as long as this component
@@ -195,7 +191,7 @@ public class Enemy : MonoBehaviour
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
         PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
         Objectwithanim.SetActive(false);//отключает 3d объект-носитель анимаций, чтобы убрать оставшиеся ечанимации и для отключения всей иерархии в конце Ultimate carnage
-        GameObject bParticle = (GameObject)Instantiate(lvl.BloodParticle, EnemyPlayer.transform.position, EnemyPlayer.transform.rotation);
+        GameObject bParticle = Instantiate(lvl.BloodParticle, EnemyPlayer.transform.position, EnemyPlayer.transform.rotation);
         Destroy(bParticle, 2);
         if (isbusy == false)
         {
@@ -237,7 +233,7 @@ public class Enemy : MonoBehaviour
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
         PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
         Objectwithanim.SetActive(false);//отключает 3d объект-носитель анимаций, чтобы убрать оставшиеся ечанимации и для отключения всей иерархии в конце Ultimate carnage
-        GameObject bParticle = (GameObject)Instantiate(lvl.BloodParticle, EnemyPlayer.transform.position, EnemyPlayer.transform.rotation);
+        GameObject bParticle = Instantiate(lvl.BloodParticle, EnemyPlayer.transform.position, EnemyPlayer.transform.rotation);
         Destroy(bParticle, 2);
         if (isbusy == false)
         {
@@ -280,7 +276,7 @@ public class Enemy : MonoBehaviour
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
         PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
         Objectwithanim.SetActive(false);//отключает 3d объект-носитель анимаций, чтобы убрать оставшиеся ечанимации и для отключения всей иерархии в конце Ultimate carnage
-        GameObject bParticle = (GameObject)Instantiate(lvl.BloodParticle, EnemyPlayer.transform.position, EnemyPlayer.transform.rotation);
+        GameObject bParticle = Instantiate(lvl.BloodParticle, EnemyPlayer.transform.position, EnemyPlayer.transform.rotation);
         Destroy(bParticle, 2);
         if (isbusy == false)
         {
@@ -322,7 +318,7 @@ public class Enemy : MonoBehaviour
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
         PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
         Objectwithanim.SetActive(false);//отключает 3d объект-носитель анимаций, чтобы убрать оставшиеся ечанимации и для отключения всей иерархии в конце Ultimate carnage
-        GameObject bParticle = (GameObject)Instantiate(lvl.BloodParticle, EnemyPlayer.transform.position, EnemyPlayer.transform.rotation);
+        GameObject bParticle = Instantiate(lvl.BloodParticle, EnemyPlayer.transform.position, EnemyPlayer.transform.rotation);
         Destroy(bParticle, 2);
         if (isbusy == false)
         {
@@ -365,7 +361,7 @@ public class Enemy : MonoBehaviour
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
         PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
         Objectwithanim.SetActive(false);//отключает 3d объект-носитель анимаций, чтобы убрать оставшиеся ечанимации и для отключения всей иерархии в конце Ultimate carnage
-        GameObject bParticle = (GameObject)Instantiate(lvl.BloodParticle, EnemyPlayer.transform.position, EnemyPlayer.transform.rotation);
+        GameObject bParticle = Instantiate(lvl.BloodParticle, EnemyPlayer.transform.position, EnemyPlayer.transform.rotation);
         Destroy(bParticle, 2);
         if (isbusy == false)
         {
@@ -406,7 +402,7 @@ public class Enemy : MonoBehaviour
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
         PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
         Objectwithanim.SetActive(false);//отключает 3d объект-носитель анимаций, чтобы убрать оставшиеся ечанимации и для отключения всей иерархии в конце Ultimate carnage
-        GameObject bParticle = (GameObject)Instantiate(lvl.BloodParticle, EnemyPlayer.transform.position, EnemyPlayer.transform.rotation);
+        GameObject bParticle = Instantiate(lvl.BloodParticle, EnemyPlayer.transform.position, EnemyPlayer.transform.rotation);
         Destroy(bParticle, 2);
         if (isbusy == false)
         {
@@ -716,7 +712,7 @@ public class Enemy : MonoBehaviour
         {
             LevelManager.playerH -= Damage;
             LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
-            GameObject bParticle = (GameObject)Instantiate(lvl.blodParticles, lvl.target.transform.position, lvl.target.transform.rotation);
+            GameObject bParticle = Instantiate(lvl.blodParticles, lvl.target.transform.position, lvl.target.transform.rotation);
             Destroy(bParticle, 2);
             lvl.Updatehealth(Damage);
         }

@@ -765,12 +765,10 @@ public class LevelManager : MonoBehaviour
         // panel is left as it was.
         if (playerH <= 20 && playerH > 15)
         {
-            Canvas Panel = Canvases[5].GetComponent<Canvas>();
             Canvases[5].enabled = true;
         }
         else if (playerH > 20)
         {
-            Canvas Panel = Canvases[5].GetComponent<Canvas>();
             Canvases[5].enabled = false;
         }
         if (timeRemaining > 0)
@@ -789,12 +787,10 @@ public class LevelManager : MonoBehaviour
         // runs and the panel keeps whatever the health check set.
         if (timeRemaining <= 15 && timeRemaining > 10)
         {
-            Canvas Panel = Canvases[5].GetComponent<Canvas>();
             Canvases[5].enabled = true;
         }
         else if (timeRemaining > 15)
         {
-            Canvas Panel = Canvases[5].GetComponent<Canvas>();
             Canvases[5].enabled = false;
         }
         // Running out of fuel fails the level the same way death does.

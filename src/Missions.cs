@@ -489,8 +489,6 @@ public class Missions : MonoBehaviour
 	}
 	public void UpdatePower (int pow)
 	{
-		FPSPlayer player = FindObjectOfType (typeof(FPSPlayer)) as FPSPlayer;
-
 		// power starts at 101 and each 10-point band shows one setpower icon. For example, 101 -
 		// 15 = 86 shows setpower[1], and a further 30 gives 56, which shows setpower[4].
 		power = power - pow;
@@ -623,7 +621,6 @@ public class Missions : MonoBehaviour
 		// missions, not this mission alone.
 		prevScore = prevScore + scr;
 		scorePoints = prevScore;
-		Canvases[6].GetComponent<Canvas> ();
 		StartCoroutine(score());
 
 	}
@@ -680,7 +677,6 @@ public class Missions : MonoBehaviour
 		}
 		
 		
-		FPSPlayer player = FindObjectOfType (typeof(FPSPlayer)) as FPSPlayer;
 
 		if (power <= 1) {
 			levelDecsion = 0;
@@ -705,14 +701,12 @@ public class Missions : MonoBehaviour
 		// levelDecided makes sure the first decision starts its screen and saves only once.
 		if (levelDecsion == 1 && !levelDecided) {
 			levelDecided = true;
-			Canvases [0].GetComponent<Canvas> ();
 			StartCoroutine (WaitThreeSeconds ());
 			MarkLevelCompleted ();
 
 		}
 		if (levelDecsion == 3 && !levelDecided) {
 			levelDecided = true;
-			Canvases [2].GetComponent<Canvas> ();
 			StartCoroutine (Cong1Seconds ());			
 			MarkLevelCompleted ();
 
@@ -720,7 +714,6 @@ public class Missions : MonoBehaviour
 		}
 		if (levelDecsion == 4 && !levelDecided) {
 			levelDecided = true;
-			Canvases [0].GetComponent<Canvas> ();
 			StartCoroutine (Cong2Seconds ());
 			MarkLevelCompleted ();
 			
@@ -730,7 +723,6 @@ public class Missions : MonoBehaviour
 		
 		if (levelDecsion == 0 && !levelDecided) {
 					levelDecided = true;
-					Canvases [1].GetComponent<Canvas> ();
 					StartCoroutine (WaitTwoSeconds ());	
 				
 				
@@ -752,7 +744,6 @@ public class Missions : MonoBehaviour
 		// lvl1 is raised here and lowered by WaitOneSecond, so one warning runs at a time.
 		if (timeRemaining<3f && lvl1 == 0) {
 			lvl1 = lvl1 + 1;
-			Canvases [8].GetComponent<Canvas> ();	
 			StartCoroutine (WaitOneSecond ());
 				
 			
@@ -767,7 +758,6 @@ public class Missions : MonoBehaviour
 		// lvl13 is raised by forest after 2.5 seconds, so this hint shows once when the count
 		// reaches 21.
 		if (targets == 21  && lvl13 == 0) {
-			Canvases [7].GetComponent<Canvas> ();
 			StartCoroutine (forest());
 			
 			}

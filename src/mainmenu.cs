@@ -33,8 +33,6 @@ public class mainmenu : MonoBehaviour
 
         // Windows are hidden by disabling the Canvas component, which leaves their GameObjects
         // active.
-        exitwind = exitwind.GetComponent<Canvas>();
-        ratewind = ratewind.GetComponent<Canvas>();
         exitwind.enabled = false;
         ratewind.enabled = false;
 

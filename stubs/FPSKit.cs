@@ -1,9 +1,5 @@
-// Stand-in for an FPS kit's FPSPlayer and CharacterDamage: named as types only, so empty behaviours.
+// Stand-in for an FPS kit's CharacterDamage: named as a type only, so an empty behaviour.
 using UnityEngine;
-
-public class FPSPlayer : MonoBehaviour
-{
-}
 
 public class CharacterDamage : MonoBehaviour
 {

@@ -35,9 +35,9 @@ namespace UnityEngine
             }
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = (GameObject)original;
+            GameObject source = original as GameObject;
             GameObject copy = new GameObject(source.name + "(Clone)");
             copy.tag = source.tag;
             copy.layer = source.layer;
@@ -52,7 +52,7 @@ namespace UnityEngine
                     copy.components.Add(clone);
                 }
             }
-            return copy;
+            return copy as T;
         }
 
         public static Object FindObjectOfType(Type type)
