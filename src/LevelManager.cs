@@ -603,7 +603,7 @@ public class LevelManager : MonoBehaviour
     /// Win sequence: switches to the orbit camera, waits 1 s, then shows the win canvas and freezes
     /// time.
     /// </summary>
-    IEnumerator WaitThreeSeconds()
+    IEnumerator ShowWinScreen()
     {
         Cam1.enabled = false;
         Cam2.enabled = true;
@@ -616,7 +616,7 @@ public class LevelManager : MonoBehaviour
     /// <summary>
     /// Fail sequence: same as the win sequence but waits 3 s and shows Canvases[0].
     /// </summary>
-    IEnumerator WaitTwoSeconds()
+    IEnumerator ShowFailScreen()
     {
         Cam1.enabled = false;
         Cam2.enabled = true;
@@ -740,13 +740,13 @@ public class LevelManager : MonoBehaviour
         //*************************************************verification of level desicion
         if (levelDecsion == 1)
         {
-            StartCoroutine(WaitThreeSeconds());
+            StartCoroutine(ShowWinScreen());
         }
         // levelfailed makes sure the fail sequence starts only once, even though levelDecsion
         // stays 0 in later frames.
         if (levelDecsion == 0 && !levelfailed)
         {
-            StartCoroutine(WaitTwoSeconds());
+            StartCoroutine(ShowFailScreen());
             levelfailed = true;
         }
         SetHealth();

@@ -49,10 +49,10 @@ public class Missions : MonoBehaviour
 	private bool completed = false;
 	private bool levelDecided = false;
 	public Transform rhino;
-	int lvl1;
-	int lvl2;
+	int timeWarnings;
+	int ragdollsDropped;
 	int lvl3;
-	int lvl4;
+	int firstWarnings;
 	int lvl5;
 	int lvl6;
 	int lvl7;
@@ -61,8 +61,8 @@ public class Missions : MonoBehaviour
 	int lvl10;
 	int lvl11;
 	int lvl12;
-	int lvl13;
-	int lvl14;
+	int hintsShown;
+	int secondWarnings;
 	int lvl15;
 	int lvl16;
 	int lvl17;
@@ -404,7 +404,7 @@ public class Missions : MonoBehaviour
 		ntarget = 1;
 	}
 	
-	IEnumerator WaitThreeSeconds ()
+	IEnumerator ShowWinScreen ()
 	{
 		yield return new WaitForSeconds (1);
 		Canvases [0].enabled = true;
@@ -428,12 +428,12 @@ public class Missions : MonoBehaviour
 		Canvases [4].enabled = true;
 		Time.timeScale = 0;
 	}
-	IEnumerator WaitOneSecond ()
+	IEnumerator ShowTimeWarning ()
 	{
 		Canvases [8].enabled = true;
 		yield return new WaitForSeconds (2.5f);
 		
-		lvl1 = lvl1 - 1;
+		timeWarnings = timeWarnings - 1;
 		Canvases [8].enabled = false;
 
 		
@@ -441,14 +441,14 @@ public class Missions : MonoBehaviour
 
 	IEnumerator health ()
 	{
-		// Raises lvl4, and lvl14 only once power is below 20, so each warning band shows canvas 9
-		// once.
+		// Raises firstWarnings, and secondWarnings only once power is below 20, so each warning
+		// band shows canvas 9 once.
 		yield return new WaitForSeconds (2.5f);
 
 		Canvases [9].enabled = false;
-		lvl4 = lvl4 + 1;
+		firstWarnings = firstWarnings + 1;
 		if (power < 20) {
-			lvl14 = lvl14 + 1;
+			secondWarnings = secondWarnings + 1;
 		}
 		
 	}
@@ -470,11 +470,11 @@ public class Missions : MonoBehaviour
 		yield return new WaitForSeconds (2.5f);
 		
 		Canvases [7].enabled = false;
-		lvl13 = lvl13 + 1;
+		hintsShown = hintsShown + 1;
 
 	}
 	
-	IEnumerator WaitTwoSeconds ()
+	IEnumerator ShowLoseScreen ()
 	{
 		yield return new WaitForSeconds (3);
 		Canvases [1].enabled = true;
@@ -549,7 +549,7 @@ public class Missions : MonoBehaviour
 		}
 		// The two warning bands, 31 to 40 and 2 to 19, show canvas 9 only while their counters are
 		// still 0.
-		if (power <= 40 && power > 30 && lvl4 == 0 ) {
+		if (power <= 40 && power > 30 && firstWarnings == 0 ) {
 			Canvases [9].enabled = true;
 			StartCoroutine (health ());
 			for (int k = 1; k < 6; k++) {
@@ -573,7 +573,7 @@ public class Missions : MonoBehaviour
 			setpower [0].SetActive (false);
 
 		}
-		if (power < 20 && power > 1 && lvl14 == 0 ) {
+		if (power < 20 && power > 1 && secondWarnings == 0 ) {
 			Canvases [9].enabled = true;
 			StartCoroutine (health ());
 			for (int k = 1; k < 8; k++) {
@@ -680,9 +680,9 @@ public class Missions : MonoBehaviour
 
 		if (power <= 1) {
 			levelDecsion = 0;
-			// lvl2 makes sure the death ragdoll is spawned only once, even though power stays
-			// at 1 or below on later frames.
-			if (lvl2 == 0) {
+			// ragdollsDropped makes sure the death ragdoll is spawned only once, even though power
+			// stays at 1 or below on later frames.
+			if (ragdollsDropped == 0) {
 			
 				
 				
@@ -690,7 +690,7 @@ public class Missions : MonoBehaviour
 					Instantiate (ragdoll, cam.transform.position, cam.transform.rotation);
 					cam2.enabled = true;
 				body22.SetActive (false);
-					lvl2 = lvl2 + 1;
+					ragdollsDropped = ragdollsDropped + 1;
 				
 				
 				
@@ -701,7 +701,7 @@ public class Missions : MonoBehaviour
 		// levelDecided makes sure the first decision starts its screen and saves only once.
 		if (levelDecsion == 1 && !levelDecided) {
 			levelDecided = true;
-			StartCoroutine (WaitThreeSeconds ());
+			StartCoroutine (ShowWinScreen ());
 			MarkLevelCompleted ();
 
 		}
@@ -723,7 +723,7 @@ public class Missions : MonoBehaviour
 		
 		if (levelDecsion == 0 && !levelDecided) {
 					levelDecided = true;
-					StartCoroutine (WaitTwoSeconds ());	
+					StartCoroutine (ShowLoseScreen ());	
 				
 				
 				
@@ -741,10 +741,11 @@ public class Missions : MonoBehaviour
 				}
 		
 		timeConsumed = totalTime - timeRemaining;
-		// lvl1 is raised here and lowered by WaitOneSecond, so one warning runs at a time.
-		if (timeRemaining<3f && lvl1 == 0) {
-			lvl1 = lvl1 + 1;
-			StartCoroutine (WaitOneSecond ());
+		// timeWarnings is raised here and lowered by ShowTimeWarning, so one warning runs at a
+		// time.
+		if (timeRemaining<3f && timeWarnings == 0) {
+			timeWarnings = timeWarnings + 1;
+			StartCoroutine (ShowTimeWarning ());
 				
 			
 		}
@@ -755,9 +756,9 @@ public class Missions : MonoBehaviour
 		}else if (timeRemaining <= 0 && targets >21 ){
 			levelDecsion = 0;
 		}
-		// lvl13 is raised by forest after 2.5 seconds, so this hint shows once when the count
-		// reaches 21.
-		if (targets == 21  && lvl13 == 0) {
+		// hintsShown is raised by forest after 2.5 seconds, so this hint shows once when the
+		// count reaches 21.
+		if (targets == 21  && hintsShown == 0) {
 			StartCoroutine (forest());
 			
 			}
