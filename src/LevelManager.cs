@@ -147,7 +147,7 @@ public class LevelManager : MonoBehaviour
 
     public GameObject questSystem;
 
-    bool m2var = false;
+    bool setupToggle = false;
 
     private void Awake()
     {
@@ -159,19 +159,19 @@ public class LevelManager : MonoBehaviour
     /// <summary>
     /// Target counters are reset to 0 whenever a mission is set up. Callers add the amount caught.
     /// </summary>
-    public void UpdateTarget(int targ)
+    public void UpdateTarget(int amount)
     {
-        this.targets = this.targets + targ;
+        this.targets = this.targets + amount;
     }
 
-    public void UpdateTarget1(int targt)
+    public void UpdateTarget1(int amount)
     {
-        this.targets1 = this.targets1 + targt;
+        this.targets1 = this.targets1 + amount;
     }
 
-    public void UpdateTarget2(int targts)
+    public void UpdateTarget2(int amount)
     {
-        this.targets2 = this.targets2 + targts;
+        this.targets2 = this.targets2 + amount;
 
     }
 
@@ -180,28 +180,28 @@ public class LevelManager : MonoBehaviour
     /// Subtracts damage and redraws the health bar, which is scaled so that 100 health fills it.
     /// For example, 60 gives a size of 0.6. playerH is not updated here.
     /// </summary>
-    public void Updatehealth(int helth)
+    public void Updatehealth(int damage)
     {
 
-        this.PlayerHealth = this.PlayerHealth - helth;
+        this.PlayerHealth = this.PlayerHealth - damage;
         bar.size = PlayerHealth / 100f;
     }
     /// <summary>
     /// Adds seconds to the fuel countdown. A negative value takes time away.
     /// </summary>
-    public void Updatehealths(float helths)
+    public void Updatehealths(float seconds)
     {
 
-        this.timeRemaining = this.timeRemaining + helths;
+        this.timeRemaining = this.timeRemaining + seconds;
 
     }
     /// <summary>
     /// Adds health and copies it to playerH, which the death and warning checks read.
     /// </summary>
-    public void Updatehealthrs(int halths)
+    public void Updatehealthrs(int health)
     {
 
-        this.PlayerHealth = this.PlayerHealth + halths;
+        this.PlayerHealth = this.PlayerHealth + health;
 
         playerH = PlayerHealth;
         bar.size = PlayerHealth / 100f;
@@ -804,9 +804,9 @@ public class LevelManager : MonoBehaviour
             targettext[0].enabled = true;
             targettext[0].text = (targets).ToString();
             targettext[15].enabled = true;
-            // M1 rebuilds only when m2var is true. Start leaves it false, so a fresh M1 uses the
-            // objects Start enabled and skips this block.
-            if (m2var)
+            // M1 rebuilds only when setupToggle is true. Start leaves it false, so a fresh M1 uses
+            // the objects Start enabled and skips this block.
+            if (setupToggle)
             {
                 int[] gameplayobjs = { 7, 8, 9, 10, 11, 18, 19};
                 int[] gameplayobjs1 = { 7,8,9,10,11};
@@ -824,7 +824,7 @@ public class LevelManager : MonoBehaviour
                 targets2=0;
                 questSystem.SetActive(true);
                 cfpp.SetActive(true);
-                m2var = false;
+                setupToggle = false;
             }
             // A false flag means a trigger of that layer was entered since the last frame. Turning
             // it back to true makes each entry count once.
@@ -858,12 +858,12 @@ public class LevelManager : MonoBehaviour
             targettext[15].enabled = false;
             targettext[16].enabled = true;
             targettext[1].text = (targets).ToString();
-            // m2var flips on every mission change, and each mission only rebuilds when it finds
-            // the value the previous mission left. M2, M4, M6, M7 and M9 rebuild on false and set
+            // setupToggle flips on every mission change, and each mission only rebuilds when it
+            // finds the value the previous mission left. M2, M4, M6, M7 and M9 rebuild on false and set
             // true; M1, M3, M5 and M8 rebuild on true and set false.
-            // Reordering missions or resetting m2var elsewhere breaks this alternation, and a
-            // mission would then either skip its setup or run it again.
-            if (!m2var)
+            // Reordering missions or resetting setupToggle elsewhere breaks this alternation, and
+            // a mission would then either skip its setup or run it again.
+            if (!setupToggle)
             {
                 WildAnimal[0].SetActive(true);
                 WildAnimal[3].SetActive(true);
@@ -883,7 +883,7 @@ public class LevelManager : MonoBehaviour
                 targets2 = 0;
                 questSystem.SetActive(true);
                 cfpp.SetActive(true);
-                m2var = true;
+                setupToggle = true;
             }
 
             // Any of the five person flags counts as one catch. If several are cleared in the same
@@ -917,7 +917,7 @@ public class LevelManager : MonoBehaviour
             targettext[16].enabled = false;
             targettext[2].text = (targets).ToString();
             targettext[3].text = (targets1).ToString();
-            if (m2var)
+            if (setupToggle)
             {
                 WildAnimal[0].SetActive(true);
                 WildAnimal[3].SetActive(true);
@@ -947,7 +947,7 @@ public class LevelManager : MonoBehaviour
                 targets2 = 0;
                 questSystem.SetActive(true);
                 cfpp.SetActive(true);
-                m2var = false;
+                setupToggle = false;
             }
             if (!fish)
             {
@@ -985,7 +985,7 @@ public class LevelManager : MonoBehaviour
             targettext[5].text = (targets1).ToString();
             Images[3].SetActive(true);
             Images[2].SetActive(false);
-            if (!m2var)
+            if (!setupToggle)
             {
                 WildAnimal[1].SetActive(true);
                 WildAnimal[2].SetActive(true);
@@ -1006,7 +1006,7 @@ public class LevelManager : MonoBehaviour
                 questSystem.SetActive(true);
                 cfpp.SetActive(true);
 
-                m2var = true;
+                setupToggle = true;
             }
             if (!human)
             {
@@ -1044,7 +1044,7 @@ public class LevelManager : MonoBehaviour
             Images[4].SetActive(true);
             Images[3].SetActive(false);
 
-            if (m2var)
+            if (setupToggle)
             {
 
                 WildAnimal[1].SetActive(true);
@@ -1074,7 +1074,7 @@ public class LevelManager : MonoBehaviour
 
                 cfpp.SetActive(true);
 
-                m2var = false;
+                setupToggle = false;
             }
 
             if (!human)
@@ -1114,7 +1114,7 @@ public class LevelManager : MonoBehaviour
             Images[4].SetActive(false);
 
 			
-			if (!m2var)
+			if (!setupToggle)
             {
 
                 WildAnimal[2].SetActive(true);
@@ -1137,7 +1137,7 @@ public class LevelManager : MonoBehaviour
                 targets2 = 0;
                 questSystem.SetActive(true);
                 cfpp.SetActive(true);
-                m2var = true;
+                setupToggle = true;
             }
 
             if (!shark)
@@ -1173,7 +1173,7 @@ public class LevelManager : MonoBehaviour
             Images[6].SetActive(true);
             Images[5].SetActive(false);
 
-            if (!m2var)
+            if (!setupToggle)
             {
                 // M7, M8 and M9 enable the first 18 animals, indices 0 to 17.
                 for (int j = 0; j < 18; j++)
@@ -1186,7 +1186,7 @@ public class LevelManager : MonoBehaviour
                 targets2 = 0;
                 questSystem.SetActive(true);
                 cfpp.SetActive(true);
-                m2var = true;
+                setupToggle = true;
             }
 
             if (!fish)
@@ -1233,7 +1233,7 @@ public class LevelManager : MonoBehaviour
             Images[7].SetActive(true);
             Images[6].SetActive(false);
 
-            if (m2var)
+            if (setupToggle)
             {
 
                 for (int j = 0; j < 18; j++)
@@ -1248,7 +1248,7 @@ public class LevelManager : MonoBehaviour
                 targets2 = 0;
                 questSystem.SetActive(true);
                 cfpp.SetActive(true);
-                m2var = false;
+                setupToggle = false;
             }
 
             if (!fish)
@@ -1285,7 +1285,7 @@ public class LevelManager : MonoBehaviour
             Images[8].SetActive(true);
             Images[7].SetActive(false);
 
-            if (!m2var)
+            if (!setupToggle)
             {
 
                 for (int j = 0; j < 18; j++)
@@ -1299,7 +1299,7 @@ public class LevelManager : MonoBehaviour
                 questSystem.SetActive(true);
                 cfpp.SetActive(true);
 
-                m2var = true;
+                setupToggle = true;
             }
 
         }

@@ -610,9 +610,9 @@ public class Missions : MonoBehaviour
 
 	
 	
-	public void UpdateTarget (int targt)
+	public void UpdateTarget (int amount)
 	{
-		targets = targets - targt;
+		targets = targets - amount;
 	}
 	
 	public void UpdateScr (int scr)
