@@ -142,13 +142,13 @@ public class Enemy : MonoBehaviour
     IEnumerator enemydead()//при ударе мечом
     {
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
-        PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
+        PlayerController player = FindObjectOfType(typeof(PlayerController)) as PlayerController;
         // Hiding the animation carrier stops any leftover animations on the enemy model.
         Objectwithanim.SetActive(false);//отключает 3d объект-носитель анимаций, чтобы убрать оставшиеся ечанимации и для отключения всей иерархии в конце Ultimate carnage
         if (isbusy == false)
         {
             isbusy = true;
-            eat.GetComponent<Animation>().Play("Attack3");
+            player.GetComponent<Animation>().Play("Attack3");
             lvl.Cam1.enabled = false;
             lvl.Cam2.enabled = true;
             lvl.fish = false;
@@ -171,8 +171,8 @@ public class Enemy : MonoBehaviour
     void EnemyDeadInvoke()
     {
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
-        PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
-        eat.GetComponent<Animation>().Stop();
+        PlayerController player = FindObjectOfType(typeof(PlayerController)) as PlayerController;
+        player.GetComponent<Animation>().Stop();
         lvl.Cam1.enabled = true;
         lvl.Cam2.enabled = false;
 
@@ -189,7 +189,7 @@ public class Enemy : MonoBehaviour
     IEnumerator enemydead1()//при ударе magicfire
     {
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
-        PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
+        PlayerController player = FindObjectOfType(typeof(PlayerController)) as PlayerController;
         Objectwithanim.SetActive(false);//отключает 3d объект-носитель анимаций, чтобы убрать оставшиеся ечанимации и для отключения всей иерархии в конце Ultimate carnage
         GameObject bParticle = Instantiate(lvl.BloodParticle, EnemyPlayer.transform.position, EnemyPlayer.transform.rotation);
         Destroy(bParticle, 2);
@@ -199,7 +199,7 @@ public class Enemy : MonoBehaviour
             // This effect object stays active until EnemyDead1Invoke turns it off five seconds
             // later.
             lvl.WildAnimal[26].gameObject.SetActive(true);
-            eat.GetComponent<Animation>().Play("Attack3");
+            player.GetComponent<Animation>().Play("Attack3");
             
             Invoke("EnemyDead1Invoke", 5f);
             yield return new WaitForSeconds(0.1f);
@@ -211,9 +211,9 @@ public class Enemy : MonoBehaviour
     void EnemyDead1Invoke()
     {
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
-        PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
+        PlayerController player = FindObjectOfType(typeof(PlayerController)) as PlayerController;
 
-        eat.GetComponent<Animation>().Stop();
+        player.GetComponent<Animation>().Stop();
         lvl.Cam1.enabled = true;
         lvl.Cam2.enabled = false;
 
@@ -231,7 +231,7 @@ public class Enemy : MonoBehaviour
     IEnumerator enemydead2()//при ударе meteor
     {
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
-        PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
+        PlayerController player = FindObjectOfType(typeof(PlayerController)) as PlayerController;
         Objectwithanim.SetActive(false);//отключает 3d объект-носитель анимаций, чтобы убрать оставшиеся ечанимации и для отключения всей иерархии в конце Ultimate carnage
         GameObject bParticle = Instantiate(lvl.BloodParticle, EnemyPlayer.transform.position, EnemyPlayer.transform.rotation);
         Destroy(bParticle, 2);
@@ -241,7 +241,7 @@ public class Enemy : MonoBehaviour
             lvl.WildAnimal[25].gameObject.SetActive(true);
             lvl.Cam1.enabled = false;
             lvl.Cam2.enabled = true;
-            eat.GetComponent<Animation>().Play("Attack3");
+            player.GetComponent<Animation>().Play("Attack3");
             Invoke("enemydead2Invoke", 5f);
             // The wait matches the Invoke delay, so EnemyPlayer is hidden at about the same time
             // the camera is restored.
@@ -255,9 +255,9 @@ public class Enemy : MonoBehaviour
     void enemydead2Invoke()
     {
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
-        PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
+        PlayerController player = FindObjectOfType(typeof(PlayerController)) as PlayerController;
 
-        eat.GetComponent<Animation>().Stop();
+        player.GetComponent<Animation>().Stop();
         lvl.WildAnimal[25].gameObject.SetActive(false);
         lvl.Cam1.enabled = true;
         lvl.Cam2.enabled = false;
@@ -274,7 +274,7 @@ public class Enemy : MonoBehaviour
     IEnumerator enemydead3()//при ударе frost
     {
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
-        PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
+        PlayerController player = FindObjectOfType(typeof(PlayerController)) as PlayerController;
         Objectwithanim.SetActive(false);//отключает 3d объект-носитель анимаций, чтобы убрать оставшиеся ечанимации и для отключения всей иерархии в конце Ultimate carnage
         GameObject bParticle = Instantiate(lvl.BloodParticle, EnemyPlayer.transform.position, EnemyPlayer.transform.rotation);
         Destroy(bParticle, 2);
@@ -284,7 +284,7 @@ public class Enemy : MonoBehaviour
             lvl.WildAnimal[24].gameObject.SetActive(true);
             lvl.Cam1.enabled = false;
             lvl.Cam2.enabled = true;
-            eat.GetComponent<Animation>().Play("Attack3");
+            player.GetComponent<Animation>().Play("Attack3");
 
             Invoke("EnemyDead3Invoke", 5f);
             yield return new WaitForSeconds(5f);
@@ -297,9 +297,9 @@ public class Enemy : MonoBehaviour
     void EnemyDead3Invoke()
     {
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
-        PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
+        PlayerController player = FindObjectOfType(typeof(PlayerController)) as PlayerController;
 
-        eat.GetComponent<Animation>().Stop();
+        player.GetComponent<Animation>().Stop();
         lvl.WildAnimal[24].gameObject.SetActive(false);
         lvl.Cam1.enabled = true;
         lvl.Cam2.enabled = false;
@@ -316,7 +316,7 @@ public class Enemy : MonoBehaviour
     IEnumerator enemydead4()//при ударе freeze
     {
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
-        PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
+        PlayerController player = FindObjectOfType(typeof(PlayerController)) as PlayerController;
         Objectwithanim.SetActive(false);//отключает 3d объект-носитель анимаций, чтобы убрать оставшиеся ечанимации и для отключения всей иерархии в конце Ultimate carnage
         GameObject bParticle = Instantiate(lvl.BloodParticle, EnemyPlayer.transform.position, EnemyPlayer.transform.rotation);
         Destroy(bParticle, 2);
@@ -326,7 +326,7 @@ public class Enemy : MonoBehaviour
             lvl.WildAnimal[23].gameObject.SetActive(true);
             lvl.Cam1.enabled = false;
             lvl.Cam2.enabled = true;
-            eat.GetComponent<Animation>().Play("Attack3");
+            player.GetComponent<Animation>().Play("Attack3");
             
            
             Invoke("EnemyDead4Invoke", 5f);
@@ -340,9 +340,9 @@ public class Enemy : MonoBehaviour
     void EnemyDead4Invoke()
     {
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
-        PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
+        PlayerController player = FindObjectOfType(typeof(PlayerController)) as PlayerController;
 
-        eat.GetComponent<Animation>().Stop();
+        player.GetComponent<Animation>().Stop();
         lvl.WildAnimal[23].gameObject.SetActive(false);
         lvl.Cam1.enabled = true;
         lvl.Cam2.enabled = false;
@@ -359,7 +359,7 @@ public class Enemy : MonoBehaviour
     IEnumerator enemydead5()//при ударе thunder
     {
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
-        PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
+        PlayerController player = FindObjectOfType(typeof(PlayerController)) as PlayerController;
         Objectwithanim.SetActive(false);//отключает 3d объект-носитель анимаций, чтобы убрать оставшиеся ечанимации и для отключения всей иерархии в конце Ultimate carnage
         GameObject bParticle = Instantiate(lvl.BloodParticle, EnemyPlayer.transform.position, EnemyPlayer.transform.rotation);
         Destroy(bParticle, 2);
@@ -369,7 +369,7 @@ public class Enemy : MonoBehaviour
             lvl.WildAnimal[22].gameObject.SetActive(true);
             lvl.Cam1.enabled = false;
             lvl.Cam2.enabled = true;
-            eat.GetComponent<Animation>().Play("Attack3");
+            player.GetComponent<Animation>().Play("Attack3");
             Invoke("EnemyDead5Invoke", 5f);
             yield return new WaitForSeconds(5f);
             
@@ -381,9 +381,9 @@ public class Enemy : MonoBehaviour
     void EnemyDead5Invoke()
     {
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
-        PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
+        PlayerController player = FindObjectOfType(typeof(PlayerController)) as PlayerController;
 
-        eat.GetComponent<Animation>().Stop();
+        player.GetComponent<Animation>().Stop();
         lvl.WildAnimal[22].gameObject.SetActive(false);
         lvl.Cam1.enabled = true;
         lvl.Cam2.enabled = false;
@@ -400,7 +400,7 @@ public class Enemy : MonoBehaviour
     IEnumerator enemydead6()//при ударе teleport
     {
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
-        PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
+        PlayerController player = FindObjectOfType(typeof(PlayerController)) as PlayerController;
         Objectwithanim.SetActive(false);//отключает 3d объект-носитель анимаций, чтобы убрать оставшиеся ечанимации и для отключения всей иерархии в конце Ultimate carnage
         GameObject bParticle = Instantiate(lvl.BloodParticle, EnemyPlayer.transform.position, EnemyPlayer.transform.rotation);
         Destroy(bParticle, 2);
@@ -410,7 +410,7 @@ public class Enemy : MonoBehaviour
             lvl.WildAnimal[27].gameObject.SetActive(true);
             lvl.Cam1.enabled = false;
             lvl.Cam2.enabled = true;
-            eat.GetComponent<Animation>().Play("Attack3");
+            player.GetComponent<Animation>().Play("Attack3");
             Invoke("EnemyDead6Invoke", 5f);
             yield return new WaitForSeconds(5f);
 
@@ -422,9 +422,9 @@ public class Enemy : MonoBehaviour
     void EnemyDead6Invoke()
     {
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;//для отображения текущего количества здоровья
-        PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
+        PlayerController player = FindObjectOfType(typeof(PlayerController)) as PlayerController;
 
-        eat.GetComponent<Animation>().Stop();
+        player.GetComponent<Animation>().Stop();
         lvl.WildAnimal[27].gameObject.SetActive(false);
         lvl.Cam1.enabled = true;
         lvl.Cam2.enabled = false;
